@@ -245,5 +245,8 @@ public class LevelGenerator : MonoBehaviour {
 		}
 	}
 	void OnDrawGizmos () {
+		if(CreateLevelsNOW){
+			Generate();
+		}
 	}
 }

@@ -22,6 +22,11 @@ public class LoadMaster : MonoBehaviour
 
     }
 
+    void Start()
+    {
+        StartCoroutine(ShowStartLoadingScreen());
+    }
+
     public void ShowLoadingScreen()
     {
         instance.loadingScreen.SetActive(true);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarAI_Basic : MonoBehaviour {
+
+	public bool Crashed;
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Sits on "PlayerCrate": while the crate is inside the next parking spot, the vehicle's
+/// ObjectParked is set.
+/// </summary>
+public class ParkingObjectScript : MonoBehaviour {
+
+	private Vector3 StartPosition;
+	private Quaternion StartRotation;
+
+	void Start () {
+		StartPosition = transform.position;
+		StartRotation = transform.rotation;
+	}
+
+	// Puts the crate back where it started.
+	public void RESET () {
+		transform.position = StartPosition;
+		transform.rotation = StartRotation;
+	}
+
+	void OnTriggerStay (Collider other) {
+		if (other.name == "parking_spot_" + PlayerPrefs.GetInt("current_lvl") + "_" + (PlayerPrefs.GetInt("TimesParked") + 1))
+		{
+			GameObject.Find("Car").GetComponent<MainCarScript>().TempCar.GetComponent<ParkingSpot>().ObjectParked = true;
+		}
+	}
+
+	void OnTriggerExit (Collider other) {
+		if (other.name == "parking_spot_" + PlayerPrefs.GetInt("current_lvl") + "_" + (PlayerPrefs.GetInt("TimesParked") + 1))
+		{
+			GameObject.Find("Car").GetComponent<MainCarScript>().TempCar.GetComponent<ParkingSpot>().ObjectParked = false;
+		}
+	}
+}
