@@ -23,8 +23,10 @@ public static class Host
 		if (words.Length == 0)
 			return;
 		Console.WriteLine("> " + line.Trim());
-		string command = words[0], name = words.Length > 1 ? words[1] : "";
-		GameObject target = Lookup(name), under = words.Length > 2 ? Lookup(words[2]) : null;
+		// A name is the rest of the line, as in "UI Root"; put takes two names without spaces.
+		string command = words[0];
+		string name = command == "put" ? words.ElementAtOrDefault(1) ?? "" : line.Trim().Substring(command.Length).Trim();
+		GameObject target = Lookup(name), under = command == "put" && words.Length > 2 ? Lookup(words[2]) : null;
 		GameObject car = GameObject.Find("Car");
 		int frames = 1;
 		float number;
@@ -89,7 +91,7 @@ public static class Host
 		if (label != null)
 			seen += " text \"" + label.text + "\"";
 		if (texture != null)
-			seen += " alpha " + texture.color.a.ToString(CultureInfo.InvariantCulture) + " width " + texture.width;
+			seen += " alpha " + texture.color.a.ToString(CultureInfo.InvariantCulture) + " width " + texture.width + (texture.mainTexture == null ? "" : " picture " + texture.mainTexture.name);
 		if (renderer != null && renderer.material != null)
 			seen += " alpha " + renderer.material.color.a.ToString("0.###", CultureInfo.InvariantCulture);
 		return seen;
