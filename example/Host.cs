@@ -68,7 +68,7 @@ public static class Host
 	}
 
 	// Active objects first, then hidden ones.
-	static GameObject Lookup(string name)
+	public static GameObject Lookup(string name)
 	{
 		return GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name);
 	}

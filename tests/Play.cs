@@ -39,6 +39,17 @@ public abstract class Play : IDisposable
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	protected static Vector3 At(string name) { return Host.Lookup(name).transform.position; }
+	protected static bool Shown(string name) { return Host.Show(Host.Lookup(name)).StartsWith(name + ": shown"); }
+
+	// The arrow's back faces the object.
+	protected static void ArrowPointsAt(string name)
+	{
+		Transform arrow = GameObject.Find("Arrow").transform;
+		Vector3 back = arrow.rotation * Vector3.back;
+		Assert.True(Vector3.Distance(back, (At(name) - arrow.position).normalized) < 0.01f, "the arrow's back is " + back);
+	}
+
 	protected static MainCarScript Car { get { return Get<MainCarScript>("Car"); } }
 	protected static string Text(string name) { return Get<UILabel>(name).text; }
 
