@@ -112,25 +112,12 @@ public static class Scenes
 		GameObject spots = Make("ParkingSpots", null, 0, 0, 0);
 		Vector3[] places = { new Vector3(0, 0, -30), new Vector3(20, 0, 0), new Vector3(-20, 0, 20) };
 		for (int l = 1; l <= 25; l++)
-		{
 			for (int n = 0; n <= 2; n++)
-			{
-				GameObject spot = (GameObject)Object.Instantiate(Resources.Load("ParkingSpotPrefab", typeof(GameObject)));
-				spot.name = "parking_spot_" + l + "_" + n;
-				spot.transform.parent = spots.transform;
-				spot.transform.position = places[n];
-			}
-		}
+				Place("ParkingSpotPrefab", "parking_spot_" + l + "_" + n, spots, places[n]);
 		GameObject objects = Make("LevelObjects_" + Saves.current_lvl, null, 0, 0, 0);
-		foreach (float z in new[] { 10f, 30f })
-		{
-			GameObject coin = (GameObject)Object.Instantiate(Resources.Load("CoinPrefab", typeof(GameObject)));
-			coin.name = "Coin";
-			coin.transform.parent = objects.transform;
-			coin.transform.position = new Vector3(0, 0, z);
-		}
-		((GameObject)Object.Instantiate(Resources.Load("Cars/TruckTrailerPrefab", typeof(GameObject)))).transform.parent = objects.transform;
-		objects.transform.Find("TruckTrailerPrefab(Clone)").position = new Vector3(40, 0, -30);
+		Place("CoinPrefab", "Coin", objects, new Vector3(0, 0, 10));
+		Place("CoinPrefab", "Coin", objects, new Vector3(0, 0, 30));
+		Place("Cars/TruckTrailerPrefab", "TruckTrailer", objects, new Vector3(40, 0, -30));
 
 		GameObject generator = Make("LevelGenerator", null, 0, 0, 0);
 		LevelGenerator levels = generator.AddComponent<LevelGenerator>();
@@ -253,6 +240,15 @@ public static class Scenes
 			new AnimationEvent { time = 0.25f, functionName = "StartParticles" },
 			new AnimationEvent { time = 1, functionName = middle },
 			new AnimationEvent { time = 2, functionName = "ToIdle" } } };
+	}
+
+	// A copy of a registered prefab.
+	static void Place(string prefab, string name, GameObject parent, Vector3 at)
+	{
+		GameObject placed = (GameObject)Object.Instantiate(Resources.Load(prefab, typeof(GameObject)));
+		placed.name = name;
+		placed.transform.parent = parent.transform;
+		placed.transform.position = at;
 	}
 
 	// The UI camera looks along the world's forward axis at a row of buttons far above the level.

@@ -120,7 +120,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public float distance;
 	}
 
 	public static class Mathf

@@ -174,10 +174,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class AsyncOperation : YieldInstruction
-	{
-		public bool isDone = true;
-	}
+	public sealed class AsyncOperation : YieldInstruction { }
 
 	public class Transform : Component, IEnumerable
 	{

@@ -77,7 +77,6 @@ namespace UnityEngine
 				{
 					distance = near;
 					hitInfo.transform = c.transform;
-					hitInfo.distance = near;
 				}
 			}
 			return hitInfo.transform != null;
