@@ -92,13 +92,14 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> live = Live();
+			Rigidbody[] bodies = live.Select(c => c.attachedRigidbody).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 			{
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Collider a = live[i], b = live[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if ((ra != null || rb != null) && ra != rb && Overlap(a, b))
 						now.Add((a, b));
 				}
