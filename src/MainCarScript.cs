@@ -25,6 +25,7 @@ public class MainCarScript : MonoBehaviour {
 		saves.Pause = false;
 		saves.StarsCollected = 0;
 		saves.current_score = 0;
+		PlayerPrefs.SetInt("PopOpen", 0);
 
 		// The level's coins are the Coin objects under LevelObjects_<level>.
 		List<GameObject> Coins = new List<GameObject>();

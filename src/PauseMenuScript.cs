@@ -26,7 +26,8 @@ public class PauseMenuScript : MonoBehaviour {
 	}
 	
 	void Update () {
-		// PopOpen is written as 1 every frame while this runs and set to 0 only on resume.
+		// PopOpen is written as 1 every frame while this runs; here it is set to 0 only on resume,
+		// and MainCarScript clears it when a level starts.
 		PlayerPrefs.SetInt("PopOpen",1);
 		Camera cam = GameObject.Find("UICamera").camera;
 		RaycastHit hit;

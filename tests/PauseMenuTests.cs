@@ -87,7 +87,8 @@ public class PauseMenuTests : Play
 	{
 		Open(1);
 		Assert.Contains("Open URL https://example.com/more-games", Run("click Pause_btn", "wait 0", "click more_btn"));
-		Assert.Contains("Scene Area1 loaded", Run("click replay_btn", "wait 0.1"));
+		Assert.Contains("Scene Area1 loaded", Run("click replay_btn", "wait 1"));
+		ArrowPointsAt("parking_spot_1_1");
 		Assert.Equal("Area1", PlayerPrefs.GetString("PreviousScene"));
 		Run("click Pause_btn", "wait 0", "click select_btn", "wait 0.1");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
