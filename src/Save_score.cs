@@ -81,7 +81,9 @@ public class Save_score : MonoBehaviour {
 			Score.SetValue(this, current_score);
 		}
 		FieldInfo Unlocked = GetType().GetField("Area_"+PlayArea+"_LevelsUnlocked");
-		if (current_lvl < 25 && current_lvl + 1 > (int)Unlocked.GetValue(this))
+		// An area is played up to level 16: ParkingSpot.CarParked, ExcavatorAnimationSwitch and
+		// ConstructionLevelScript have no construction past it, so 17 to 25 stay locked.
+		if (current_lvl < 16 && current_lvl + 1 > (int)Unlocked.GetValue(this))
 		{
 			Unlocked.SetValue(this, current_lvl + 1);
 		}

@@ -23,5 +23,11 @@ public class SaveTests : Play
 		Assert.Equal(4, fresh.Area_2_LevelsUnlocked);
 		Assert.Equal(1, fresh.Area_1_LevelsUnlocked);
 		Assert.Equal(0, fresh.Area_3_LevelsUnlocked);
+
+		Saves.PlayArea = 1;
+		Saves.current_lvl = 16;
+		Saves.Area_1_LevelsUnlocked = 16;
+		Saves.save_progress();
+		Assert.Equal(16, Saves.Area_1_LevelsUnlocked);
 	}
 }
