@@ -23,9 +23,9 @@ public static class Host
 		if (words.Length == 0)
 			return;
 		Console.WriteLine("> " + line.Trim());
-		// A name is the rest of the line, as in "UI Root"; put takes two names without spaces.
+		// A name is the rest of the line, as in "UI Root"; put and tick take two names without spaces.
 		string command = words[0];
-		string name = command == "put" ? words.ElementAtOrDefault(1) ?? "" : line.Trim().Substring(command.Length).Trim();
+		string name = command == "put" || command == "tick" ? words.ElementAtOrDefault(1) ?? "" : line.Trim().Substring(command.Length).Trim();
 		GameObject target = Lookup(name), under = command == "put" && words.Length > 2 ? Lookup(words[2]) : null;
 		GameObject car = GameObject.Find("Car");
 		int frames = 1;
@@ -38,7 +38,7 @@ public static class Host
 			Input.Press(key);
 		else if (command == "slide" && isNumber && GameObject.Find("NGUISlider") != null)
 			GameObject.Find("NGUISlider").GetComponent<UISlider>().value = number;
-		else if (target == null && new[] { "click", "drive", "put", "show" }.Contains(command))
+		else if (target == null && new[] { "click", "drive", "put", "show", "tick" }.Contains(command))
 		{
 			Console.WriteLine("No object named " + name);
 			return;
@@ -58,6 +58,18 @@ public static class Host
 			target.transform.position = Top(under);
 		else if (command == "show")
 			Console.WriteLine(Show(target));
+		// The inspector's tick: a public bool field of a script on the object set to true.
+		else if (command == "tick")
+		{
+			string field = words.ElementAtOrDefault(2) ?? "";
+			MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetField(field)?.FieldType == typeof(bool));
+			if (script == null)
+			{
+				Console.WriteLine("No bool field " + field + " on " + name);
+				return;
+			}
+			script.GetType().GetField(field).SetValue(script, true);
+		}
 		else
 		{
 			Console.WriteLine("Unknown command or name: " + line.Trim());

@@ -108,8 +108,7 @@ public class LevelTests : Play
 	{
 		Open(1);
 		LevelGenerator generator = Get<LevelGenerator>("LevelGenerator");
-		generator.CreateLevelsNOW = true;
-		Run("wait 0.1");
+		Run("tick LevelGenerator CreateLevelsNOW", "wait 0.1");
 		Assert.False(generator.CreateLevelsNOW);
 		Vector3[] carSpots = GameObject.FindGameObjectsWithTag("CarSpot").Select(o => o.transform.position).ToArray();
 		Vector3[] truckSpots = GameObject.FindGameObjectsWithTag("TruckSpot").Select(o => o.transform.position).ToArray();
@@ -131,8 +130,7 @@ public class LevelTests : Play
 		LevelGenerator generator = Get<LevelGenerator>("LevelGenerator");
 		generator.CreateLevelObjectsAswell = generator.SecondParkingInsideTruck = generator.thirdParkingForTruck = false;
 		generator.LevelsToCreate = 2;
-		generator.CreateLevelsNOW = true;
-		Run("wait 0.1");
+		Run("tick LevelGenerator CreateLevelsNOW", "wait 0.1");
 		Vector3[] placed = new[] { 26, 27 }.SelectMany(l => new[] { 0, 1, 2 }.Select(n => At("parking_spot_" + l + "_" + n))).ToArray();
 		Assert.Equal(6, placed.Distinct().Count());
 		Assert.All(placed, p => Assert.Contains(p, GameObject.FindGameObjectsWithTag("CarSpot").Select(o => o.transform.position)));

@@ -65,6 +65,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
