@@ -21,16 +21,17 @@ public class ParkingObjectScript : MonoBehaviour {
 	}
 
 	void OnTriggerStay (Collider other) {
-		if (other.name == "parking_spot_" + PlayerPrefs.GetInt("current_lvl") + "_" + (PlayerPrefs.GetInt("TimesParked") + 1))
-		{
-			GameObject.Find("Car").GetComponent<MainCarScript>().TempCar.GetComponent<ParkingSpot>().ObjectParked = true;
-		}
+		SetObjectParked(other, true);
 	}
 
 	void OnTriggerExit (Collider other) {
+		SetObjectParked(other, false);
+	}
+
+	void SetObjectParked (Collider other, bool Parked) {
 		if (other.name == "parking_spot_" + PlayerPrefs.GetInt("current_lvl") + "_" + (PlayerPrefs.GetInt("TimesParked") + 1))
 		{
-			GameObject.Find("Car").GetComponent<MainCarScript>().TempCar.GetComponent<ParkingSpot>().ObjectParked = false;
+			GameObject.Find("Car").GetComponent<MainCarScript>().TempCar.GetComponent<ParkingSpot>().ObjectParked = Parked;
 		}
 	}
 }
