@@ -66,7 +66,7 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 				if (GameObject.Find("Car").GetComponent<MainCarScript>().TimesParked == 1)
 					Sand.transform.position = new Vector3(-92.28751f, 0, -63.40781f);
 				else if (GameObject.Find("Car").GetComponent<MainCarScript>().TimesParked == 2)
-					Sand.transform.position = new Vector3(1.145088f, 0, -49.0721f);
+					Sand.transform.position = new Vector3(-118.9624f, 0, -91.80489f);
 			}
 			if (this.transform.parent.GetComponent<CarUserControl>().saves.current_lvl == 6)
 			{

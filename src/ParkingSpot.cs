@@ -192,6 +192,7 @@ public class ParkingSpot : MonoBehaviour
 		TempParked = false;
 		hit1 = false;
 		hit2 = false;
+		hitspot = false;
 		ObjectParked = false;
 		ForkLiftCarryingPackage = false;
 
@@ -483,6 +484,11 @@ public class ParkingSpot : MonoBehaviour
 		if (other.name == "HIT2")
 		{
 			hit2 = false;
+		}
+
+		if (other.name == "parking_spot_" + saves.current_lvl + "_" + (MCS.TimesParked+1))
+		{
+			hitspot = false;
 		}
 
 		// Leaving the spot being counted clears the label and stops the countdown; TempParked is
