@@ -58,8 +58,8 @@ public Save_score saves;
 		if ( Input.GetKeyDown(KeyCode.Escape) ) {
 			ClickSoundSource.PlayOneShot(ClickSound);
 			PlayerPrefs.SetInt("LoadSceneNumber",1);
-			GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-			menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+			GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+			loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 		}	
 		
 		Camera cam = GameObject.Find("UICamera").camera;
@@ -77,15 +77,15 @@ public Save_score saves;
 			if(hit.transform.name=="Shop_btn"){
 				ClickSoundSource.PlayOneShot(ClickSound);
 				PlayerPrefs.SetInt("LoadSceneNumber",6);
-				GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-				menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+				GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+				loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 				}
 		
 			if(hit.transform.name=="BackButton"){
 				ClickSoundSource.PlayOneShot(ClickSound);
 				PlayerPrefs.SetInt("LoadSceneNumber",1);
-				GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-				menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+				GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+				loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 			}
 		
 			if(hit.transform.name=="Window_1"){
@@ -238,26 +238,26 @@ public Save_score saves;
 				saves.Tutorial=true;
 			}
 			PlayerPrefs.SetInt("LoadSceneNumber",3);
-			GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-			menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+			GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+			loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea==2){
 			
 			PlayerPrefs.SetInt("LoadSceneNumber",7);
-			GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-			menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+			GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+			loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea==3){
 			
 			PlayerPrefs.SetInt("LoadSceneNumber",8);
-			GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-			menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+			GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+			loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea==4){
 			
 			PlayerPrefs.SetInt("LoadSceneNumber",9);
-			GameObject menu_settings_G = GameObject.Find("NGUI_LoadingUP");
-			menu_settings_G.GetComponent<LoadingScreen>().OpenClose(2);
+			GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+			loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 	}
 	

@@ -114,12 +114,11 @@ public class PauseMenuScript : MonoBehaviour {
 				
 				if(hit.transform.name == "select_btn")
 				{
-					GameObject hudcamera = GameObject.Find("UI Root");
 					// LoadSceneNumber tells the loading screen which scene to open next: 2 here, 1
 					// for customize, 4 for replay.
 					PlayerPrefs.SetInt("LoadSceneNumber",2);
-					GameObject mmcamera1 = GameObject.Find("NGUI_LoadingUP");
-					mmcamera1.GetComponent<LoadingScreen>().OpenClose(2);
+					GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+					loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 				}
 				
 				if(hit.transform.name == "more_btn")
@@ -129,20 +128,18 @@ public class PauseMenuScript : MonoBehaviour {
 				
 				if(hit.transform.name == "customize_btn")
 				{
-					GameObject hudcamera = GameObject.Find("UI Root");
 					PlayerPrefs.SetInt("LoadSceneNumber",1);
-					GameObject mmcamera = GameObject.Find("NGUI_LoadingUP");
-					mmcamera.GetComponent<LoadingScreen>().OpenClose(2);
+					GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+					loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 				}
 				
 				if(hit.transform.name == "replay_btn")
 				{
 					// Replay stores the current scene name so the loader can return to it.
 					PlayerPrefs.SetString("PreviousScene",Application.loadedLevelName);
-					GameObject hudcamera = GameObject.Find("UI Root");
 					PlayerPrefs.SetInt("LoadSceneNumber",4);
-					GameObject mmcamera = GameObject.Find("NGUI_LoadingUP");
-					mmcamera.GetComponent<LoadingScreen>().OpenClose(2);
+					GameObject loading_screen_G = GameObject.Find("NGUI_LoadingUP");
+					loading_screen_G.GetComponent<LoadingScreen>().OpenClose(2);
 				}
 				
 				if(hit.transform.name == "Settings_btn")
