@@ -593,7 +593,7 @@ public class ParkingSpot : MonoBehaviour
 		}
 	}
 
-	public void ChangeHealthBarWidth(int Precent)
+	public void ChangeHealthBarWidth(int Damage)
 	{
 		if (HealthBar == null)
 		{
@@ -601,7 +601,7 @@ public class ParkingSpot : MonoBehaviour
 		}
 
 		// 123456 is a sentinel meaning restore the bar to full width, not a damage amount.
-		if (Precent==123456)
+		if (Damage==123456)
 		{
 			HealthBar.GetComponent<UITexture>().width = Mathf.RoundToInt(HealthXScale);
 		}
@@ -609,15 +609,15 @@ public class ParkingSpot : MonoBehaviour
 		{
 			// Width shrinks in proportion to damage: a 300 pixel bar with 27 health loses 100
 			// pixels for 9 damage.
-			int AddToPrecent = Mathf.RoundToInt(HealthXScale / HealthOriginal * Precent);
-			HealthBar.GetComponent<UITexture>().width -= AddToPrecent;
+			int WidthLost = Mathf.RoundToInt(HealthXScale / HealthOriginal * Damage);
+			HealthBar.GetComponent<UITexture>().width -= WidthLost;
 		}
 	}
 
-	public void DamageCar(int Precent)
+	public void DamageCar(int Damage)
 	{
-		HealthAmmount -= Precent;
-		ChangeHealthBarWidth(Precent);
+		HealthAmmount -= Damage;
+		ChangeHealthBarWidth(Damage);
 
 		// Health at or below zero starts the one second crash delay instead of failing the level
 		// at once.
@@ -632,7 +632,6 @@ public class ParkingSpot : MonoBehaviour
 		Debug.Log("Crashed");
 		saves.TotalCarCrash++;
 
-		GameObject Google = GameObject.Find("GoogleGamesManager");
 		// The counter cycles 0, 1, 0, so it is reset on every second crash.
 		PlayerPrefs.SetInt("showadgameovern",PlayerPrefs.GetInt("showadgameovern")+1);
 		if (PlayerPrefs.GetInt("showadgameovern")>=2)
