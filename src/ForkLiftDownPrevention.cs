@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class ForkLiftDownPrevention : MonoBehaviour {
     bool HitSomething;
-	private GameObject hu;
+	private GameObject hudcamera;
     Transform RC2;
-	private int tim;
+	private int frameskip;
 	// Use this for initialization
 	void Start () {
-		hu = GameObject.Find("UI Root");
+		hudcamera = GameObject.Find("UI Root");
         RC2 = GameObject.Find("RayCaster2").transform;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Casts a ray every third frame.
-		tim ++;
-		if (tim > 2)
+		frameskip ++;
+		if (frameskip > 2)
 		{
-			tim = 0;
+			frameskip = 0;
 	        RaycastHit hit;
 	        // Any collider within 0.02 straight down sets ForkLiftPrevention, except HIT1, HIT2
 	        // and PickUpCoin. A hit on one of those names leaves the flag as it was, and no hit
@@ -25,11 +25,11 @@ public class ForkLiftDownPrevention : MonoBehaviour {
 	        if (Physics.Raycast(transform.position, -Vector3.up, out hit,0.02f))
 	        {
 				if (hit.transform.gameObject.name != "HIT1" && hit.transform.gameObject.name != "HIT2" && hit.transform.gameObject.name != "PickUpCoin")
-	            	hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
+	            	hudcamera.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
 	        } 
 			else
 			{
-	            hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
+	            hudcamera.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
 	        }
 		}
 	}
