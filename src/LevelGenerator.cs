@@ -90,26 +90,26 @@ public class LevelGenerator : MonoBehaviour {
 				TT.transform.parent = LevelObjects.transform;
 				// Random.Range with int bounds excludes the upper bound, giving a valid index. An
 				// empty list gives index 0, and the lookup then throws.
-				int NeW = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
-				if(!CheckIfClose(BigSpots,NeW,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
-				NeW = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
-					if(!CheckIfClose(BigSpots,NeW,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
-						NeW = Random.Range(0, PossibleTruckSpots.Count);
-						BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
-						if(!CheckIfClose(BigSpots,NeW,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
-							NeW = Random.Range(0, PossibleTruckSpots.Count);
-							BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
-							if(!CheckIfClose(BigSpots,NeW,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
-								NeW = Random.Range(0, PossibleTruckSpots.Count);
-								BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
-								if(!CheckIfClose(BigSpots,NeW,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
-									NeW = Random.Range(0, PossibleTruckSpots.Count);
-									BigSpots[0]=PossibleTruckSpots[NeW].transform.position;
+				int TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
+				if(!CheckIfClose(BigSpots,TrailerIndex,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
+				TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
+					if(!CheckIfClose(BigSpots,TrailerIndex,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
+						TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+						BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
+						if(!CheckIfClose(BigSpots,TrailerIndex,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
+							TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+							BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
+							if(!CheckIfClose(BigSpots,TrailerIndex,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
+								TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+								BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
+								if(!CheckIfClose(BigSpots,TrailerIndex,1,MaximumDistanceForTruckSpawn,PossibleTruckSpots)){
+									TrailerIndex = Random.Range(0, PossibleTruckSpots.Count);
+									BigSpots[0]=PossibleTruckSpots[TrailerIndex].transform.position;
 }}}}}
-				TT.transform.position = PossibleTruckSpots[NeW].transform.position;
-				TT.transform.rotation = PossibleTruckSpots[NeW].transform.rotation;
+				TT.transform.position = PossibleTruckSpots[TrailerIndex].transform.position;
+				TT.transform.rotation = PossibleTruckSpots[TrailerIndex].transform.rotation;
 				// Only the height is forced, in the parent's local space, after the world position
 				// is copied from the tagged spot.
 				TT.transform.localPosition = new Vector3(TT.transform.localPosition.x,0.8333f,TT.transform.localPosition.z);
@@ -123,26 +123,26 @@ public class LevelGenerator : MonoBehaviour {
 				GameObject CP = (GameObject)Instantiate(Resources.Load("CoinPrefab", typeof(GameObject)));
 				CP.name="Coin";
 				CP.transform.parent=LevelObjects.transform;
-				int Newsss = Random.Range(0, PossibleCoinSpots.Count);
-				CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
-				if(CheckIfClose(CoinSpots,Newsss,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
-				Newsss = Random.Range(0, PossibleCoinSpots.Count);
-				CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
-					if(CheckIfClose(CoinSpots,Newsss,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
-						Newsss = Random.Range(0, PossibleCoinSpots.Count);
-						CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
-						if(CheckIfClose(CoinSpots,Newsss,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
-							Newsss = Random.Range(0, PossibleCoinSpots.Count);
-							CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
-							if(CheckIfClose(CoinSpots,Newsss,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
-								Newsss = Random.Range(0, PossibleCoinSpots.Count);
-								CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
-								if(CheckIfClose(CoinSpots,Newsss,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
-									Newsss = Random.Range(0, PossibleCoinSpots.Count);
-									CoinSpots[LoopCSP]=PossibleCoinSpots[Newsss].transform.position;
+				int CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+				CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
+				if(CheckIfClose(CoinSpots,CoinIndex,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
+				CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+				CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
+					if(CheckIfClose(CoinSpots,CoinIndex,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
+						CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+						CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
+						if(CheckIfClose(CoinSpots,CoinIndex,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
+							CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+							CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
+							if(CheckIfClose(CoinSpots,CoinIndex,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
+								CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+								CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
+								if(CheckIfClose(CoinSpots,CoinIndex,AmmountOfCoinsToSpawn,MinimumDistance,PossibleCoinSpots)){
+									CoinIndex = Random.Range(0, PossibleCoinSpots.Count);
+									CoinSpots[LoopCSP]=PossibleCoinSpots[CoinIndex].transform.position;
 }}}}}
-				CP.transform.position = PossibleCoinSpots[Newsss].transform.position;
-				CP.transform.rotation = PossibleCoinSpots[Newsss].transform.rotation;
+				CP.transform.position = PossibleCoinSpots[CoinIndex].transform.position;
+				CP.transform.rotation = PossibleCoinSpots[CoinIndex].transform.rotation;
 				LoopCSP++;
 			}
 		}
@@ -167,59 +167,59 @@ public class LevelGenerator : MonoBehaviour {
 				PS.transform.Find("Size").gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material>("Parking Spot Air");
 				LoopSP++;
 			}else if(thirdParkingForTruck && LoopSP == 2){
-				int ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				int TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				// This first test compares against both the trailer and the earlier truck pick.
 				// The later re-rolls compare only against the trailer.
-				if(CheckIfClose(BigSpots,ll,2,MinimumTruckParkDistance,PossibleTruckSpots)){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				if(CheckIfClose(BigSpots,TruckIndex,2,MinimumTruckParkDistance,PossibleTruckSpots)){
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				if(Vector3.Distance(BigSpots[0],BigSpots[1])<MinimumTruckParkDistance){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				if(Vector3.Distance(BigSpots[0],BigSpots[1])<MinimumTruckParkDistance){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				if(Vector3.Distance(BigSpots[0],BigSpots[1])<MinimumTruckParkDistance){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				if(Vector3.Distance(BigSpots[0],BigSpots[1])<MinimumTruckParkDistance){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				if(Vector3.Distance(BigSpots[0],BigSpots[1])<MinimumTruckParkDistance){
-				ll = Random.Range(0, PossibleTruckSpots.Count);
-				BigSpots[1]=PossibleTruckSpots[ll].transform.position;
+				TruckIndex = Random.Range(0, PossibleTruckSpots.Count);
+				BigSpots[1]=PossibleTruckSpots[TruckIndex].transform.position;
 				}}}}}}
 				Debug.Log(Vector3.Distance(BigSpots[0],BigSpots[1]));
-				PS.transform.position = PossibleTruckSpots[ll].transform.position;
-				PS.transform.rotation = PossibleTruckSpots[ll].transform.rotation;
+				PS.transform.position = PossibleTruckSpots[TruckIndex].transform.position;
+				PS.transform.rotation = PossibleTruckSpots[TruckIndex].transform.rotation;
 				LoopSP++;
 			}else{
-				int Newss = Random.Range(0, PossibleSpots.Count);
-				Spots[LoopSP]=PossibleSpots[Newss].transform.position;
-				if(CheckIfClose(Spots,Newss,TimesToPark+1,MinimumDistance,PossibleSpots)){
-				Newss = Random.Range(0, PossibleSpots.Count);
-				Spots[LoopSP]=PossibleSpots[Newss].transform.position;
-					if(CheckIfClose(Spots,Newss,TimesToPark+1,MinimumDistance,PossibleSpots)){
-						Newss = Random.Range(0, PossibleSpots.Count);
-						Spots[LoopSP]=PossibleSpots[Newss].transform.position;
-						if(CheckIfClose(Spots,Newss,TimesToPark+1,MinimumDistance,PossibleSpots)){
-							Newss = Random.Range(0, PossibleSpots.Count);
-							Spots[LoopSP]=PossibleSpots[Newss].transform.position;
-							if(CheckIfClose(Spots,Newss,TimesToPark+1,MinimumDistance,PossibleSpots)){
-								Newss = Random.Range(0, PossibleSpots.Count);
-								Spots[LoopSP]=PossibleSpots[Newss].transform.position;
-								if(CheckIfClose(Spots,Newss,TimesToPark+1,MinimumDistance,PossibleSpots)){
-									Newss = Random.Range(0, PossibleSpots.Count);
-									Spots[LoopSP]=PossibleSpots[Newss].transform.position;
+				int SpotIndex = Random.Range(0, PossibleSpots.Count);
+				Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
+				if(CheckIfClose(Spots,SpotIndex,TimesToPark+1,MinimumDistance,PossibleSpots)){
+				SpotIndex = Random.Range(0, PossibleSpots.Count);
+				Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
+					if(CheckIfClose(Spots,SpotIndex,TimesToPark+1,MinimumDistance,PossibleSpots)){
+						SpotIndex = Random.Range(0, PossibleSpots.Count);
+						Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
+						if(CheckIfClose(Spots,SpotIndex,TimesToPark+1,MinimumDistance,PossibleSpots)){
+							SpotIndex = Random.Range(0, PossibleSpots.Count);
+							Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
+							if(CheckIfClose(Spots,SpotIndex,TimesToPark+1,MinimumDistance,PossibleSpots)){
+								SpotIndex = Random.Range(0, PossibleSpots.Count);
+								Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
+								if(CheckIfClose(Spots,SpotIndex,TimesToPark+1,MinimumDistance,PossibleSpots)){
+									SpotIndex = Random.Range(0, PossibleSpots.Count);
+									Spots[LoopSP]=PossibleSpots[SpotIndex].transform.position;
 }}}}}
 				PS.transform.Find("Size").gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material>("Parking Spot Air");
-				PS.transform.position = PossibleSpots[Newss].transform.position;
-				PS.transform.rotation = PossibleSpots[Newss].transform.rotation;
+				PS.transform.position = PossibleSpots[SpotIndex].transform.position;
+				PS.transform.rotation = PossibleSpots[SpotIndex].transform.rotation;
 				// Removing the used spot keeps one level from placing two parking spots on the
 				// same tagged point. It also means later levels in the same run draw from fewer
 				// spots, and the list can run out.
-				PossibleSpots.RemoveAt(Newss);
+				PossibleSpots.RemoveAt(SpotIndex);
 				LoopSP++;
 			}
 		}
