@@ -47,8 +47,8 @@ public Save_score saves;
 		saves.PlayArea=1;
 		ClickSoundSource = SetUpEngineAudioSource(ClickSound,0.5f);
 		detect_level();
-		GameObject MLBL = GameObject.Find ("MoneyLabel");
-		MLBL.GetComponent<UILabel>().text = saves.Money.ToString();
+		GameObject MoneyLabel = GameObject.Find ("MoneyLabel");
+		MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
 	}
 	
 
@@ -155,23 +155,23 @@ public Save_score saves;
 		
 		// The unlock thresholds are totals across all four areas. For example, 20+12+0+0 = 32
 		// opens area 3.
-		var Lev = saves.Area_1_LevelsUnlocked+saves.Area_2_LevelsUnlocked+saves.Area_3_LevelsUnlocked+saves.Area_4_LevelsUnlocked;
+		var TotalUnlocked = saves.Area_1_LevelsUnlocked+saves.Area_2_LevelsUnlocked+saves.Area_3_LevelsUnlocked+saves.Area_4_LevelsUnlocked;
 		
 		// This branch sets the same labels that the two checks below set again.
-		if(Lev<32 && saves.Area_3_LevelsUnlocked==0 && saves.Area_4_LevelsUnlocked==0){
-			LTU1.GetComponent<UILabel>().text=(32-Lev)+"levels  to unlock";
-			LTU2.GetComponent<UILabel>().text=(42-Lev)+"levels  to unlock";
+		if(TotalUnlocked<32 && saves.Area_3_LevelsUnlocked==0 && saves.Area_4_LevelsUnlocked==0){
+			LTU1.GetComponent<UILabel>().text=(32-TotalUnlocked)+"levels  to unlock";
+			LTU2.GetComponent<UILabel>().text=(42-TotalUnlocked)+"levels  to unlock";
 		}
 		
-		if(Lev<32 && saves.Area_3_LevelsUnlocked==0){
-			LTU1.GetComponent<UILabel>().text=(32-Lev)+"levels  to unlock";
+		if(TotalUnlocked<32 && saves.Area_3_LevelsUnlocked==0){
+			LTU1.GetComponent<UILabel>().text=(32-TotalUnlocked)+"levels  to unlock";
 		}
 		
-		if(Lev<42 && saves.Area_4_LevelsUnlocked==0){
-			LTU2.GetComponent<UILabel>().text=(42-Lev)+"levels  to unlock";
+		if(TotalUnlocked<42 && saves.Area_4_LevelsUnlocked==0){
+			LTU2.GetComponent<UILabel>().text=(42-TotalUnlocked)+"levels  to unlock";
 		}
 		
-		if(Lev>=32 || saves.Area_3_LevelsUnlocked>0){
+		if(TotalUnlocked>=32 || saves.Area_3_LevelsUnlocked>0){
 			// The first time the total reaches a threshold, the area is given its first level and
 			// the save is written once. After that the nonzero count alone keeps the area open.
 			if(saves.Area_3_LevelsUnlocked==0){
@@ -181,7 +181,7 @@ public Save_score saves;
 			LTU1.GetComponent<UILabel>().text=string.Empty;
 		}
 		
-		if(Lev>=42 || saves.Area_4_LevelsUnlocked>0){
+		if(TotalUnlocked>=42 || saves.Area_4_LevelsUnlocked>0){
 			if(saves.Area_4_LevelsUnlocked==0){
 				saves.Area_4_LevelsUnlocked=1;
 				saves.save_on_android();
@@ -191,17 +191,17 @@ public Save_score saves;
 
 		// Expects exactly 25 buttons named LevelButton_1 to LevelButton_25 in the scene.
 		for(int i2 = 1;i2 <= 25; i2++){
-			var iB = GameObject.Find("LevelButton_"+i2);
+			var LevelButton = GameObject.Find("LevelButton_"+i2);
 			int Lnum;
 				int num;
-				if (int.TryParse(iB.transform.name.Substring(iB.transform.name.Length - 2), out num))
+				if (int.TryParse(LevelButton.transform.name.Substring(LevelButton.transform.name.Length - 2), out num))
 				{
 				    Lnum = num;
 				} else
 				{
-				    Lnum = int.Parse(iB.transform.name.Substring(iB.transform.name.Length - 1));
+				    Lnum = int.Parse(LevelButton.transform.name.Substring(LevelButton.transform.name.Length - 1));
 				}
-			iB.transform.Find("LVL").GetComponent<UILabel>().text=(Lnum).ToString();
+			LevelButton.transform.Find("LVL").GetComponent<UILabel>().text=(Lnum).ToString();
 			string scorText = string.Empty;
 			// Pads the score to four digits. For example, 7 becomes 0007 and 42 becomes 0042.
 			// Scores of 1000 or more are shown as they are.
@@ -214,11 +214,11 @@ public Save_score saves;
 			}else{
 				scorText=saves.GetType().GetField("Area_"+saves.PlayArea+"_Level_"+Lnum+"_Score").GetValue(saves).ToString();
 			}
-			iB.transform.Find("SCORE").GetComponent<UILabel>().text=scorText;
+			LevelButton.transform.Find("SCORE").GetComponent<UILabel>().text=scorText;
 			if(int.Parse(saves.GetType().GetField("Area_"+saves.PlayArea+"_LevelsUnlocked").GetValue(saves).ToString())>=Lnum){
-				iB.transform.Find("Lock").gameObject.SetActive(false);
+				LevelButton.transform.Find("Lock").gameObject.SetActive(false);
 			}else{
-				iB.transform.Find("Lock").gameObject.SetActive(true);
+				LevelButton.transform.Find("Lock").gameObject.SetActive(true);
 			}
 		}
 	}
