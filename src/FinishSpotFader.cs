@@ -7,7 +7,7 @@ using UnityEngine;
 public class FinishSpotFader : MonoBehaviour {
 	public float MinFade = .1f;
 	public float MaxFade = .2f;
-	private bool Switch;
+	private bool FadingOut;
 	// Use this for initialization
 	void Start () {
 	
@@ -16,19 +16,19 @@ public class FinishSpotFader : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Color MyColor = renderer.material.color;
-		if (Switch)
+		if (FadingOut)
 		{
 			MyColor.a -= 0.002f;
 			if (MyColor.a < MinFade)
 			{
-				Switch = false;
+				FadingOut = false;
 			}
 		}
 		else {
 			MyColor.a += 0.002f;
 			if (MyColor.a > MaxFade)
 			{
-				Switch = true;
+				FadingOut = true;
 			}
 		}
 		renderer.material.color = MyColor;

@@ -26,7 +26,7 @@ public class FlashBackScript : MonoBehaviour {
     private float tim = 0;
     private int ResetFlashBackDrive = 0;
     private bool ResetBoolFlashBackDrive = false;
-    private bool Switch1 = false;
+    private bool FirstActiveFrame = false;
     private MainCarScript MCS;
     private bool PositionSet = false;
     private GameObject NGUISlider;
@@ -174,12 +174,12 @@ public class FlashBackScript : MonoBehaviour {
 
             if (ActivateFlashBack)
             {
-                // Switch1 marks the first active frame: the slider starts at 1, the newest end.
-                if (Switch1)
+                // On the first active frame the slider starts at 1, the newest end.
+                if (FirstActiveFrame)
                 {
                     NGUISlider = GameObject.Find("NGUISlider");
                     NGUISlider.GetComponent<UISlider>().value = 1;
-                    Switch1 = false;
+                    FirstActiveFrame = false;
                     FlashBackScoreAmmount = FlashBackScoreList.Count - 1;
                     FlashBackAmmount = FlashBackPositionList.Count - 1;
                 }
@@ -208,7 +208,7 @@ public class FlashBackScript : MonoBehaviour {
             }
             else
             {
-                Switch1 = true;
+                FirstActiveFrame = true;
             }
             if (FrameSkip == 0 || UpdateWithoutSkip)
                 FrameSkip += 1;
