@@ -56,7 +56,7 @@ public class DirectionalArrow : MonoBehaviour {
 					{
 						Choose();
 					}
-					transform.LookAt (new Vector3(Target.position.x, Target.position.y, Target.position.z));
+					transform.LookAt (Target.position);
 					// LookAt turns the forward axis toward the target, and the 180° yaw then
 					// leaves the back axis facing it.
 					transform.Rotate (new Vector3(0, -180, 0));
